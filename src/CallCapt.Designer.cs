@@ -67,6 +67,7 @@ namespace CallCapturer
             this.CallerImage.Name = "CallerImage";
             this.CallerImage.Size = new System.Drawing.Size(240, 320);
             this.CallerImage.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+            this.CallerImage.Paint += new System.Windows.Forms.PaintEventHandler(this.CallCapt_Paint);
             // 
             // CallCapt
             // 
@@ -85,7 +86,6 @@ namespace CallCapturer
             this.Text = "CallCapt";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Load += new System.EventHandler(this.Form1_Load);
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.CallCapt_Paint);
             this.ResumeLayout(false);
 
         }

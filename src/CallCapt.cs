@@ -51,7 +51,7 @@ namespace CallCapturer
         private void Form1_Load(object sender, EventArgs e)
         {
             #region Button stuff
-            appath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\";
+            appath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar;
 
             Accept = new Bitmap(appath + "accept.png");
             AcceptP = new Bitmap(appath + "acceptP.png");
@@ -102,6 +102,9 @@ namespace CallCapturer
             }
             else
             {
+                Name = "";
+                ContactPicture = null;
+                CallerImage.Image = null;
             }
             Number = SystemState.PhoneIncomingCallerNumber;
             CallerImage.Invalidate();
