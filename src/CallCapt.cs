@@ -117,7 +117,7 @@ namespace CallCapturer
 
         private void accept_Click(object sender, EventArgs e)
         {
-            if (SystemState.PhoneIncomingCallerContact != null)
+            if (SystemState.PhoneIncomingCall)
             {
                 keybd_event(114, 0, 0, 0);
                 keybd_event(114, 0, 2, 0);
@@ -135,7 +135,7 @@ namespace CallCapturer
 
         private void reject_Click(object sender, EventArgs e)
         {
-            if (SystemState.PhoneIncomingCallerContact != null)
+            if (SystemState.PhoneIncomingCall)
             {
                 keybd_event(115, 0, 0, 0);
                 keybd_event(115, 0, 2, 0);

@@ -86,7 +86,7 @@ namespace CallCapturer.Tests
         [Theory]
         [InlineData("accept", 114)]
         [InlineData("reject", 115)]
-        public void Button_PressesKeyForContactOnlyAndHides(string box, int key)
+        public void Button_PressesKeyForContactOrUnknownCallerAndHides(string box, int key)
         {
             Ring("063" + key, "FirstName=Ada\n");
             File.Delete("keys.txt");
@@ -97,7 +97,7 @@ namespace CallCapturer.Tests
             Ring("064" + key, "");
             File.Delete("keys.txt");
             Raise(box, "OnClick", EventArgs.Empty);
-            Assert.False(File.Exists("keys.txt"));
+            Assert.Equal(new[] { key + " 0 0 0", key + " 0 2 0" }, File.ReadAllLines("keys.txt"));
             Assert.False(Form.Visible);
         }
 
