@@ -22,7 +22,7 @@ namespace CallCapturer
         private SystemState _newPhoneCall = new SystemState(SystemProperty.PhoneIncomingCall);
         private string appath;
         private string Number;
-        private string Name;
+        private string CallerName;
         private string Contact;
         private Image ContactPicture;
         private PictureBox accept;
@@ -96,13 +96,13 @@ namespace CallCapturer
         {
             if (SystemState.PhoneIncomingCallerContact != null)
             {
-                Name = SystemState.PhoneIncomingCallerContact.FirstName.ToString() + " " + SystemState.PhoneIncomingCallerContact.LastName.ToString();
+                CallerName = SystemState.PhoneIncomingCallerContact.FirstName.ToString() + " " + SystemState.PhoneIncomingCallerContact.LastName.ToString();
                 ContactPicture = SystemState.PhoneIncomingCallerContact.Picture;
                 CallerImage.Image = ContactPicture;
             }
             else
             {
-                Name = "";
+                CallerName = "";
                 ContactPicture = null;
                 CallerImage.Image = null;
             }
@@ -206,7 +206,7 @@ namespace CallCapturer
 
         private void CallCapt_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.DrawString(Name, new Font("Tahoma", 14, FontStyle.Bold), drawBrush, drawRectName, drawFormat);
+            e.Graphics.DrawString(CallerName, new Font("Tahoma", 14, FontStyle.Bold), drawBrush, drawRectName, drawFormat);
             e.Graphics.DrawString(Number, new Font("Tahoma", 12, FontStyle.Regular), drawBrush, drawRectNumber, drawFormat);           
         }
 

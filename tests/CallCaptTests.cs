@@ -70,7 +70,7 @@ namespace CallCapturer.Tests
             Form.TopMost = false;
             Ring("0611111111", "FirstName=Ada\nLastName=Lovelace\nPicture=accept.png\n");
             Assert.True(Form.Visible && Form.TopMost && Get<System.Windows.Forms.Timer>("timer1").Enabled);
-            Assert.Equal("Ada Lovelace", Get<string>("Name"));
+            Assert.Equal("Ada Lovelace", Get<string>("CallerName"));
             Assert.Equal("0611111111", Get<string>("Number"));
             Assert.NotNull(Get<PictureBox>("CallerImage").Image);
         }
@@ -135,7 +135,7 @@ namespace CallCapturer.Tests
             Ring("0666666666", "FirstName=Ada\nPicture=accept.png\n");
             Phone(null);
             Ring("0677777777", "");
-            Assert.True(string.IsNullOrEmpty(Get<string>("Name")));
+            Assert.True(string.IsNullOrEmpty(Get<string>("CallerName")));
             Assert.Null(Get<PictureBox>("CallerImage").Image);
             Assert.Equal("0677777777", Get<string>("Number"));
         }
