@@ -96,7 +96,7 @@ namespace CallCapturer
         {
             if (SystemState.PhoneIncomingCallerContact != null)
             {
-                CallerName = SystemState.PhoneIncomingCallerContact.FirstName.ToString() + " " + SystemState.PhoneIncomingCallerContact.LastName.ToString();
+                CallerName = SystemState.PhoneIncomingCallerContact.FirstName + " " + SystemState.PhoneIncomingCallerContact.LastName;
                 ContactPicture = SystemState.PhoneIncomingCallerContact.Picture;
                 CallerImage.Image = ContactPicture;
             }

@@ -21,8 +21,7 @@ namespace CallCapturer.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if ((_resMgr == null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("CallCapturer.Properties.Resources", typeof(Resources).Assembly);
-                    _resMgr = temp;
+                    _resMgr = new global::System.Resources.ResourceManager("CallCapturer.Properties.Resources", typeof(Resources).Assembly);
                 }
                 return _resMgr;
             }
