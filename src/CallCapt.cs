@@ -119,8 +119,8 @@ namespace CallCapturer
         {
             if (SystemState.PhoneIncomingCall)
             {
-                keybd_event(114, 0, 0, 0);
-                keybd_event(114, 0, 2, 0);
+                keybd_event((byte)Keys.F3, 0, 0, 0);
+                keybd_event((byte)Keys.F3, 0, 2, 0);
                 topMostFalse();
             }
             else
@@ -137,8 +137,8 @@ namespace CallCapturer
         {
             if (SystemState.PhoneIncomingCall)
             {
-                keybd_event(115, 0, 0, 0);
-                keybd_event(115, 0, 2, 0);
+                keybd_event((byte)Keys.F4, 0, 0, 0);
+                keybd_event((byte)Keys.F4, 0, 2, 0);
                 topMostFalse();
             }
             else
